@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OneMoreChance : MonoBehaviour {
+
+    public static OneMoreChance instance;
+    public Button thisButton;
+    public Text thisText;
+    public Image thisImage;
+    private bool isListening;
+
+    void Awake()
+    {
+        instance = this;
+        // Subscribed once per instance and never removed, so a closed interstitial always triggers
+        // OnInterstitialClose, even after this object is disabled.
+        if (!isListening)
+        {
+            isListening = true;
+            AdmobHandler.OnInterstitialCloseAct += OnInterstitialClose;
+        }
+    }
+
+    void OnEnable()
+    {
+    }
+
+    void OnDisable()
+    {
+    }
+
+    public void UseOneMoreChance()
+    {
+        thisButton.interactable = false;
+        thisText.color = SetHiddenAlpha(thisText.color, true);
+        // The image takes the text's colour with the alpha changed, not its own colour.
+        thisImage.color = SetHiddenAlpha(thisText.color, true);
+        Debug.Log("DO THE UNITY VIDEO HERE");
+        AdNetworks.instance.ShowInterstitial();  
+    }
+
+    public void EnableOneMoreChance()
+    {
+        thisButton.interactable = true;
+        thisText.color = SetHiddenAlpha(thisText.color, false);
+        thisImage.color = SetHiddenAlpha(thisText.color, false);
+    }
+
+    public Color SetHiddenAlpha(Color objColor, bool hidden = true)
+    {
+        if (hidden)
+        {
+            Color newTextColor = objColor;
+            newTextColor.a = 0.3f;
+            return newTextColor;
+        }
+        else
+        {
+            Color newTextColor = objColor;
+            newTextColor.a = 1f;
+            return newTextColor;
+        }
+    }
+
+    /// <summary>
+    /// The extra chance is granted when the ad closes: gameplay resumes with NewMatch(false) and a
+    /// restarted timer.
+    /// </summary>
+    public void OnInterstitialClose()
+    {
+        Debug.Log("OnInterstitialClose");
+        Singleton<GameManager>.Instance.SetState(GameManager.State.Game);
+        PlayManager.instance.NewMatch(false);
+        PlayManager.instance.timer.StopTimer();
+        PlayManager.instance.timer.StartTimer(false);
+    }
+}
