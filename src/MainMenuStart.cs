@@ -15,12 +15,12 @@ public class MainMenuStart : MonoBehaviour {
 	{
 		LocalNotificationsManager.ClearAll();
 		// Picks one name from the lower half and one from the upper half so the two always differ.
-		// Random.Range with ints excludes the maximum, so the last entry is never picked. A roster
-		// of fewer than two entries breaks the ranges.
+		// Random.Range with ints excludes the maximum, so it is given the length. A roster of fewer
+		// than two entries breaks the ranges.
 		string titleWho = "Who's older? [p1] or [p2]? Come back and play to find out.";
 		int from = List.instance.itemList.Length / 2;
 		int index = Random.Range(0, from);
-		int index2 = Random.Range(from, List.instance.itemList.Length - 1);
+		int index2 = Random.Range(from, List.instance.itemList.Length);
 		string titleName1 = List.instance.itemList[index].Name;
 		string titleName2 = List.instance.itemList[index2].Name;
 		titleWho = titleWho.Replace("[p1]", titleName1).Replace("[p2]", titleName2);

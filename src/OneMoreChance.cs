@@ -33,8 +33,7 @@ public class OneMoreChance : MonoBehaviour {
     {
         thisButton.interactable = false;
         thisText.color = SetHiddenAlpha(thisText.color, true);
-        // The image takes the text's colour with the alpha changed, not its own colour.
-        thisImage.color = SetHiddenAlpha(thisText.color, true);
+        thisImage.color = SetHiddenAlpha(thisImage.color, true);
         Debug.Log("DO THE UNITY VIDEO HERE");
         AdNetworks.instance.ShowInterstitial();  
     }
@@ -43,7 +42,7 @@ public class OneMoreChance : MonoBehaviour {
     {
         thisButton.interactable = true;
         thisText.color = SetHiddenAlpha(thisText.color, false);
-        thisImage.color = SetHiddenAlpha(thisText.color, false);
+        thisImage.color = SetHiddenAlpha(thisImage.color, false);
     }
 
     public Color SetHiddenAlpha(Color objColor, bool hidden = true)

@@ -220,9 +220,8 @@ public class SideMenuController : MonoBehaviour {
 
         if (enable) {
             needChangeStateBack = true;
-            // prevState starts as SideMenu, so on the very first open it is not captured and stays
-            // SideMenu; after that it holds whatever state was active when the menu opened.
-            if (prevState != GameManager.State.SideMenu) {
+            // Holds whatever state was active when the menu opened, unless the menu is already open.
+            if (Singleton<GameManager>.Instance.GameState != GameManager.State.SideMenu) {
                 prevState = Singleton<GameManager>.Instance.GameState;
             }
 
