@@ -12,8 +12,8 @@ public class OneMoreChance : MonoBehaviour {
     void Awake()
     {
         instance = this;
-        // Subscribed once per instance and never removed, so a closed interstitial always triggers
-        // OnInterstitialClose, even after this object is disabled.
+        // Subscribed once per instance and removed at destroy, so a closed interstitial triggers
+        // OnInterstitialClose even after this object is disabled.
         if (!isListening)
         {
             isListening = true;
@@ -27,6 +27,11 @@ public class OneMoreChance : MonoBehaviour {
 
     void OnDisable()
     {
+    }
+
+    void OnDestroy()
+    {
+        AdmobHandler.OnInterstitialCloseAct -= OnInterstitialClose;
     }
 
     public void UseOneMoreChance()

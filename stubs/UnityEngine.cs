@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), not a rebuild of it: only the members that the
 // game's scripts and the example use, with the engine's lifecycle (Awake, OnEnable, Start, Update,
-// OnDisable found by name), coroutines stepped once a frame, and a host that runs one frame at a
-// time with the input it set (Engine.Frame) and unloads a scene (Engine.Unload).
+// OnDisable, OnDestroy found by name), coroutines stepped once a frame, and a host that runs one
+// frame at a time with the input it set (Engine.Frame) and unloads a scene (Engine.Unload).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -124,6 +124,7 @@ public static class Engine {
             obj.destroyed = true;
             obj.components.ForEach (component => component.destroyed = true);
         }
+        behaviours.ForEach (behaviour => behaviour.Call ("OnDestroy"));
         objects.Clear ();
         behaviours.Clear ();
         coroutines.Clear ();

@@ -29,8 +29,6 @@ public abstract class SceneTest {
 
     protected void Load () {
         Engine.Unload ();
-        // The engine keeps static handlers across scenes; the unloaded scene's must not answer.
-        AdmobHandler.OnInterstitialCloseAct = null;
         scene = new Scene (Roster);
     }
 
