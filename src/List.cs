@@ -20,7 +20,7 @@ public class Item {
     /// matches MM/dd/yyyy. BirthDate needs at least two '/' separators or the indexing throws. If
     /// parsing fails, theDate becomes DateTime.MinValue and the result is a huge day count.
     /// </summary>
-    public int GetTotalValue () {        
+    public int GetTotalDays () {        
         if (string.IsNullOrEmpty (BirthDate))
             BirthDate = "01/01/" + Searches;
 
@@ -35,9 +35,9 @@ public class Item {
         // Writes the normalised date back, so later calls parse it directly.
         BirthDate = string.Format ("{0}/{1}/{2}", dd, mm, split[2]);
         DateTime theDate = DateTime.Now;
-        System.Globalization.CultureInfo enUS = System.Globalization.CultureInfo.InvariantCulture;
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
         string dateFormat = "MM/dd/yyyy";
-        DateTime.TryParseExact (BirthDate, dateFormat, enUS,
+        DateTime.TryParseExact (BirthDate, dateFormat, culture,
             System.Globalization.DateTimeStyles.None, out theDate);
         return (int)(DateTime.Now - theDate).TotalDays;
     }
@@ -59,9 +59,9 @@ public class Item {
 
         BirthDate = string.Format ("{0}/{1}/{2}", dd, mm, split[2]);
         DateTime theDate = DateTime.Now;
-        System.Globalization.CultureInfo enUS = System.Globalization.CultureInfo.InvariantCulture;
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
         string dateFormat = "MM/dd/yyyy";
-        DateTime.TryParseExact (BirthDate, dateFormat, enUS,
+        DateTime.TryParseExact (BirthDate, dateFormat, culture,
             System.Globalization.DateTimeStyles.None, out theDate);
         var ts = DateTime.Now - theDate;
         // Adding the span to year 1 turns it into whole calendar years; e.g. someone born 30 years

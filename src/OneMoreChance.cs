@@ -54,15 +54,15 @@ public class OneMoreChance : MonoBehaviour {
     {
         if (hidden)
         {
-            Color newTextColor = objColor;
-            newTextColor.a = 0.3f;
-            return newTextColor;
+            Color newColor = objColor;
+            newColor.a = 0.3f;
+            return newColor;
         }
         else
         {
-            Color newTextColor = objColor;
-            newTextColor.a = 1f;
-            return newTextColor;
+            Color newColor = objColor;
+            newColor.a = 1f;
+            return newColor;
         }
     }
 

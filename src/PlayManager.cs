@@ -50,7 +50,7 @@ public class PlayManager : MonoBehaviour {
     public void Pick (bool first) {
         Item picked = first ? item1 : item2;
         Item other = first ? item2 : item1;
-        if (picked.GetTotalValue () > other.GetTotalValue ()) {
+        if (picked.GetTotalDays () > other.GetTotalDays ()) {
             score++;
             NewMatch (false);
         } else {

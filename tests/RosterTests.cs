@@ -16,11 +16,11 @@ public class RosterTests : SceneTest {
     [Fact]
     public void AgesCountDaysAndWholeYearsSinceBirth () {
         Item padded = new Item ("A", 1950, null) { BirthDate = "3/7/1950" };
-        Assert.Equal ((int)(DateTime.Now - new DateTime (1950, 3, 7)).TotalDays, padded.GetTotalValue ());
+        Assert.Equal ((int)(DateTime.Now - new DateTime (1950, 3, 7)).TotalDays, padded.GetTotalDays ());
         Assert.Equal ("03/07/1950", padded.BirthDate);
 
         Item blank = new Item ("B", 1988, null);
-        Assert.Equal ((int)(DateTime.Now - new DateTime (1988, 1, 1)).TotalDays, blank.GetTotalValue ());
+        Assert.Equal ((int)(DateTime.Now - new DateTime (1988, 1, 1)).TotalDays, blank.GetTotalDays ());
         Assert.Equal ("01/01/1988", blank.BirthDate);
         Assert.Equal ("01/01/0000", new Item ().GetEmptyDate ());
 

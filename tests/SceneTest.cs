@@ -42,7 +42,7 @@ public abstract class SceneTest {
 
     /// <summary>The button of the older person shown, or of the younger one.</summary>
     protected string Pick (bool older) {
-        int Days (string name) => scene.Roster.itemList.First (item => item.Name == name).GetTotalValue ();
+        int Days (string name) => scene.Roster.itemList.First (item => item.Name == name).GetTotalDays ();
         bool firstOlder = Days (scene.Play.TextName1.text) > Days (scene.Play.TextName2.text);
         return firstOlder == older ? "press ButtonLeft" : "press ButtonRight";
     }
