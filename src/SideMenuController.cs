@@ -43,7 +43,7 @@ public class SideMenuController : MonoBehaviour {
 
     bool IsAudio = false;
     GameManager.State prevState = GameManager.State.SideMenu;
-    bool isCycle = false;
+    bool isSliding = false;
 
     [Header ("Swipe Left")]
     public Transform MarkerLeft;
@@ -214,7 +214,7 @@ public class SideMenuController : MonoBehaviour {
     /// queued.
     /// </summary>
     void Show (bool enable) {
-        if (isCycle) {
+        if (isSliding) {
             return;
         }
 
@@ -237,7 +237,7 @@ public class SideMenuController : MonoBehaviour {
     }
 
     IEnumerator ShowCoroutine (bool enable) {
-        isCycle = true;
+        isSliding = true;
 
         if (enable) {
             Root.SetActive (true);
@@ -272,7 +272,7 @@ public class SideMenuController : MonoBehaviour {
             }
         }
 
-        isCycle = false;
+        isSliding = false;
     }
 
     /// <summary>
@@ -310,13 +310,13 @@ public class SideMenuController : MonoBehaviour {
             {
                 Vector3 total = prevTouchPos - startTouchPos;
 
-                float percent = MarkerRight.position.x - MarkerLeft.position.x;
+                float width = MarkerRight.position.x - MarkerLeft.position.x;
 
                 // Drag distance as a fraction of the marker area width; e.g. width 4 units and a
                 // drag of -0.3 gives 0.075, above the 0.05 threshold, so the menu closes.
-                float percentReal = Mathf.Abs(total.x) / percent;
+                float fraction = Mathf.Abs(total.x) / width;
 
-                if (total.x < 0 && percentReal > 0.05f)
+                if (total.x < 0 && fraction > 0.05f)
                 {
                     Show(false);
                 }
