@@ -98,7 +98,7 @@ public class SideMenuController : MonoBehaviour {
             OnButtonCloseMenuClick ();
         }
         else if (Singleton<GameManager>.Instance.GameState == GameManager.State.About) {
-            AboutUI.gameObject.SetActive (false);
+            AboutUI.SetActive (false);
             OnButtonMainMenuClick ();
         }
         else if (Singleton<GameManager>.Instance.GameState == GameManager.State.Finish) {
@@ -157,7 +157,7 @@ public class SideMenuController : MonoBehaviour {
         Show (false);
         AdNetworks.instance.HideBanner ();
         Feedback.ShowSubmit ();
-        AboutUI.gameObject.SetActive(false);
+        AboutUI.SetActive(false);
     }
     void OnGameplayEnd () {
         ButtonOpenMenu.gameObject.SetActive (true);
@@ -182,7 +182,7 @@ public class SideMenuController : MonoBehaviour {
         needChangeStateBack = false;
         Feedback.Hide ();
         AdNetworks.instance.HideBanner ();
-        AboutUI.gameObject.SetActive (false);
+        AboutUI.SetActive (false);
 
         GameOverUI.SetActive (false);
         MenuUI.SetActive (true);
@@ -205,7 +205,7 @@ public class SideMenuController : MonoBehaviour {
         Feedback.Hide ();
         AdNetworks.instance.HideBanner ();
         OnButtonCloseMenuClick ();
-        AboutUI.gameObject.SetActive (true);
+        AboutUI.SetActive (true);
 
     }
 

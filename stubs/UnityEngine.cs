@@ -28,7 +28,6 @@ public class GameObject : Object {
     internal readonly List<Component> components = new ();
     public Transform transform;
     public bool activeSelf { get; private set; } = true;
-    public GameObject gameObject { get { return this; } }
 
     public GameObject (string name) {
         this.name = name;
