@@ -119,11 +119,11 @@ public static class Engine {
     public static void Unload () {
         foreach (GameObject obj in objects.ToArray ())
             obj.SetActive (false);
+        behaviours.ForEach (behaviour => behaviour.Call ("OnDestroy"));
         foreach (GameObject obj in objects) {
             obj.destroyed = true;
             obj.components.ForEach (component => component.destroyed = true);
         }
-        behaviours.ForEach (behaviour => behaviour.Call ("OnDestroy"));
         objects.Clear ();
         behaviours.Clear ();
         coroutines.Clear ();
